@@ -1,0 +1,9 @@
+namespace Ralvoro.Google.Billing
+{
+	/// <summary>
+	/// The payload handed to a DataEventHandlerFunction.
+	/// </summary>
+	public class CEvent
+	{
+	}
+}
