@@ -285,12 +285,13 @@ namespace UnityEngine
 			Time.time += deltaTime;
 			Input.s_tap = tap;
 			Input.s_key = key;
-			foreach (Rigidbody body in Live().SelectMany(o => o.m_components.OfType<Rigidbody>()))
+			List<GameObject> live = Live();
+			foreach (Rigidbody body in live.SelectMany(o => o.m_components.OfType<Rigidbody>()))
 			{
 				body.velocity += new Vector3(0, -9.81f, 0) * deltaTime;
 				body.transform.position += body.velocity * deltaTime;
 			}
-			List<MonoBehaviour> behaviours = Live().SelectMany(o => o.m_components.OfType<MonoBehaviour>()).ToList();
+			List<MonoBehaviour> behaviours = live.SelectMany(o => o.m_components.OfType<MonoBehaviour>()).ToList();
 			foreach (MonoBehaviour behaviour in behaviours)
 				if (behaviour.gameObject.Live && s_started.Add(behaviour)) Call(behaviour, "Start");
 			foreach (MonoBehaviour behaviour in behaviours)
