@@ -115,8 +115,9 @@ public static class Example
 			GameObject ball = Make(name, prefabs, 0, 0, "ball");
 			Sprite(ball, name).color = color;
 			ball.AddComponent<BoxCollider>();
-			ball.AddComponent<BallData>().m_color = color;
-			movingUP.ml_balls.Add(ball.GetComponent<BallData>());
+			BallData data = ball.AddComponent<BallData>();
+			data.m_color = color;
+			movingUP.ml_balls.Add(data);
 		}
 		GameObject piece = Make("Piece", prefabs, 0, 0);
 		Sprite(piece, "Piece");
