@@ -216,10 +216,11 @@ namespace UnityEngine
 	}
 
 	/// <summary>No Java side: each call is printed.</summary>
-	public class AndroidJavaObject
+	public class AndroidJavaObject : System.IDisposable
 	{
 		readonly string m_name;
 		public AndroidJavaObject(string name) { m_name = name; }
+		public void Dispose() { }
 		public override string ToString() => m_name;
 	}
 

@@ -35,10 +35,10 @@ namespace Ralvoro.Notification.Toast
 		{
 			// Looks up the running Unity activity on every call, so this can only run on an
 			// Android device with a current activity.
-			AndroidJavaClass jo = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-			AndroidJavaObject jObj = jo.GetStatic<AndroidJavaObject>("currentActivity");
+			using AndroidJavaClass jo = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+			using AndroidJavaObject jObj = jo.GetStatic<AndroidJavaObject>("currentActivity");
 
-			AndroidJavaClass jc = new AndroidJavaClass("com.ralvoro.notifications.Notifications");
+			using AndroidJavaClass jc = new AndroidJavaClass("com.ralvoro.notifications.Notifications");
 			// The enum value is sent as an int, so LENGTH_SHORT and LENGTH_LONG must keep the
 			// values 0 and 1 that the Java side reads.
 			jc.CallStatic("show", jObj, _message, (int)_duration);
