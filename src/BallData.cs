@@ -53,7 +53,7 @@ public class BallData : MonoBehaviour
 		Destroy(this.gameObject);
 	}
 
-	public BallData f_GetIdBall()
+	public BallData f_GetBall()
 	{
 		return this;
 	}

@@ -78,7 +78,7 @@ public class MovingUP : MonoBehaviour
 				{
 					if (m_hit.collider.CompareTag("ball")) 
 					{
-						DestroyBall(m_hit.collider.GetComponent<BallData>().f_GetIdBall(), true);
+						DestroyBall(m_hit.collider.GetComponent<BallData>().f_GetBall(), true);
 					}
 				}
 			}
