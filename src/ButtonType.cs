@@ -40,7 +40,6 @@ public class ButtonType : MonoBehaviour
 		yield return new WaitForSeconds(0.021f);
 		transform.localScale = new Vector3(0.98f, 0.98f, 1);
 		yield return new WaitForSeconds(0.021f);
-		transform.localScale = new Vector3(1, 1, 1);
 		transform.localScale = Vector3.one;
 		// SendMessage calls the method by name, so the parent must have a method with this exact
 		// name that takes an Enums.ButType.
