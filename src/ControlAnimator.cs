@@ -11,7 +11,7 @@ public class ControlAnimator : MonoBehaviour
 		// Gives a 13 in 100 chance: Random.Range(0,100) yields 0 to 99.
 		if(Random.Range(0, 100) < 13)
 		{
-			GameObject _obj = Instantiate(ml_objPtiza[Random.Range(0, ml_objPtiza.Count)], _vecPos + new Vector3(0, 0, -2), Quaternion.identity) as GameObject;
+			Instantiate(ml_objPtiza[Random.Range(0, ml_objPtiza.Count)], _vecPos + new Vector3(0, 0, -2), Quaternion.identity);
 		}
 	}
 } 
